@@ -36,6 +36,7 @@ namespace ComSystem.Drivers.TELBEZO_SSIO {
 			ComboDeviceType = (ComboBox)this.ControlGet("ComboDeviceType");
 			ComboDeviceType.SelectedIndexChanged += new EventHandler(ComboDeviceType_SelectedIndexChanged);
 			EditAddress.LostFocus += new EventHandler(EditAddress_LostFocus);
+			((Button)this.ControlGet("bnDetails")).Click += new EventHandler(bnDetails_Click);
 
 			m_resxString = new System.Resources.ResourceManager("ComSystem.Drivers.TELBEZO_SSIO.String", System.Reflection.Assembly.GetExecutingAssembly());
 		}

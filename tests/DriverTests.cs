@@ -167,4 +167,16 @@ public class DriverTests {
 			Assert.Equal("7:1", dc.EditAddress.Text);
 		}
 	}
+
+	[Fact]
+	public void DetailsFillsTheSampleAddressWhenSaveIsRejected() {
+		DeviceControl dc = Device("guiworddevice", "R5");
+		dc.UpdateData(false);
+		dc.ComboDeviceType.Text = "R";
+		dc.EditAddress.Text = "x";
+		Get<Button>(dc, "bnDetails").PerformClick();
+		Assert.Equal("R00001", Api["dev,address"]);
+		Assert.Equal("R", dc.ComboDeviceType.Text);
+		Assert.Equal("00001", dc.EditAddress.Text);
+	}
 }
