@@ -21,7 +21,7 @@ namespace ComSystem.BaseClasses.EditDriver {
 
 		// a caption and its controls, in a panel of their own
 		static Control Row(string strPanel, string strLabel, string strCaption, params Control[] actl) {
-			FlowLayoutPanel p = new FlowLayoutPanel { Name = strPanel, AutoSize = true, Margin = Padding.Empty };
+			FlowLayoutPanel p = new FlowLayoutPanel { Name = strPanel, AutoSize = true, WrapContents = false, Margin = Padding.Empty };
 			p.Controls.Add(new Label { Name = strLabel, Text = strCaption, Width = 90, Padding = new Padding(0, 5, 0, 0) });
 			p.Controls.AddRange(actl);
 			return p;
