@@ -80,36 +80,36 @@ namespace ComSystem.Drivers.TELBEZO_SSIO {
 				case "guidsystemdevice":
 					this.SetSeparator(":");
 					ComboDeviceType.Items.Add("D");
-					m_Tbl[(int)0x0001] = "D";
+					m_Tbl[0x0001] = "D";
 					break;
 				case "guibitdevice":
 					BitFlag = true;
 					this.SetSeparator(".");
 					ComboDeviceType.Items.Add("IN");
-					m_Tbl[(int)0x00E1] = "IN";
+					m_Tbl[0x00E1] = "IN";
 					ComboDeviceType.Items.Add("D");
-					m_Tbl[(int)0x0001] = "D";
+					m_Tbl[0x0001] = "D";
 					ComboDeviceType.Items.Add("R");
-					m_Tbl[(int)0x0000] = "R";
+					m_Tbl[0x0000] = "R";
 					ComboDeviceType.Items.Add("F");
-					m_Tbl[(int)0x00E0] = "F";
+					m_Tbl[0x00E0] = "F";
 					ComboDeviceType.Items.Add("CD");
-					m_Tbl[(int)0x0002] = "CD";
+					m_Tbl[0x0002] = "CD";
 					ComboDeviceType.Items.Add("OUT");
-					m_Tbl[(int)0x00E2] = "OUT";
+					m_Tbl[0x00E2] = "OUT";
 					break;
 				case "guiworddevice":
 					this.SetSeparator(":");
 					ComboDeviceType.Items.Add("D");
-					m_Tbl[(int)0x0001] = "D";
+					m_Tbl[0x0001] = "D";
 					ComboDeviceType.Items.Add("R");
-					m_Tbl[(int)0x0000] = "R";
+					m_Tbl[0x0000] = "R";
 					ComboDeviceType.Items.Add("CD");
-					m_Tbl[(int)0x0002] = "CD";
+					m_Tbl[0x0002] = "CD";
 					ComboDeviceType.Items.Add("AIN");
-					m_Tbl[(int)0x0060] = "AIN";
+					m_Tbl[0x0060] = "AIN";
 					ComboDeviceType.Items.Add("AOUT");
-					m_Tbl[(int)0x0061] = "AOUT";
+					m_Tbl[0x0061] = "AOUT";
 					break;
 			}
 
@@ -178,7 +178,7 @@ namespace ComSystem.Drivers.TELBEZO_SSIO {
 
 								// Little-endian item code. For example, Item[2]=0xE1 and
 								// Item[3]=0x00 give 0x00E1, which maps to "IN".
-								ushort ReqItem = (ushort)Item[2];
+								ushort ReqItem = Item[2];
 								ReqItem |= (ushort)(Item[3] << 8);
 
 								string strDevType = (string)m_Tbl[(int)ReqItem];
@@ -209,7 +209,7 @@ namespace ComSystem.Drivers.TELBEZO_SSIO {
 					} else {		//guiworddevice
 						nItemType = 0x02; //FPW_ITEM_WRDDEV;		//word
 					}
-					if ((m_api.GetDefaultAddress(model, (byte)nItemType, ref Item) == 0) && (m_api.DeviceItemToString(model, Item, ref strAddress, BinaryFlag) == 0)) {
+					if ((m_api.GetDefaultAddress(model, nItemType, ref Item) == 0) && (m_api.DeviceItemToString(model, Item, ref strAddress, BinaryFlag) == 0)) {
 						m_api["dev,address"] = strAddress;
 						return this.DoDataExchange(bSave);
 					}
