@@ -124,8 +124,7 @@ namespace ComSystem.Drivers.TELBEZO_SSIO {
 			}
 
 			try {
-				object obj = m_api["dev,model"];
-				UInt16 model = System.Convert.ToUInt16(obj);
+				UInt16 model = System.Convert.ToUInt16(m_api["dev,model"]);
 
 				if (bSave) {
 					if (ComboDeviceType.SelectedIndex == -1) {
@@ -140,8 +139,7 @@ namespace ComSystem.Drivers.TELBEZO_SSIO {
 					// For example, "D" + "00001:01" gives "D00001:01".
 					string strNewAddress = ComboDeviceType.Text + EditAddress.Text;
 
-					bool BinaryFlag;
-					BinaryFlag = false;
+					bool BinaryFlag = false;
 					if (this.Group == "guibitdevice") {
 						BinaryFlag = true;
 					}
@@ -164,8 +162,7 @@ namespace ComSystem.Drivers.TELBEZO_SSIO {
 					return unchecked((UInt32)(-1));
 				} else {
 					string strAddress = (string)m_api["dev,address"];
-					bool BinaryFlag;
-					BinaryFlag = false;
+					bool BinaryFlag = false;
 					if (this.Group == "guibitdevice") {
 						BinaryFlag = true;
 					}

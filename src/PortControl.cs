@@ -43,8 +43,7 @@ namespace ComSystem.Drivers.TELBEZO_SSIO {
 			Button b = (Button)ControlGet("bnDefault");
 			// Pins the default button to the bottom-right corner, using the size loaded by
 			// InitializeComponent.
-			System.Drawing.Point p = new System.Drawing.Point(this.Size.Width - b.Size.Width, (this.Size.Height - b.Size.Height));
-			b.Location = p;
+			b.Location = new System.Drawing.Point(this.Size.Width - b.Size.Width, this.Size.Height - b.Size.Height);
 		}
 
 		protected override void Dispose(bool disposing) {
